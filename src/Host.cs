@@ -524,9 +524,8 @@ namespace DALNERIO
 				bool thisTest = hostIcmp.PerformTest(thisIP);
 				if (!thisTest)
 				{
-					// Nothing shown here resets unreachableAlreadyAlerted on a successful ping, so
-					// after one NotResponding every later failure is StillNotResponding until the
-					// flag is cleared elsewhere.
+					// After one NotResponding every later failure is StillNotResponding until a
+					// ping succeeds again and clears the flag.
 					if (!unreachableAlreadyAlerted)
 					{
 						unreachableAlreadyAlerted = true;
@@ -539,6 +538,7 @@ namespace DALNERIO
 				}
 				else 
 				{
+					unreachableAlreadyAlerted = false;
 					return ServiceMonitor.HostStatus.NoAlert;
 				}
 			}

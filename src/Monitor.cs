@@ -74,7 +74,7 @@ public class Alert
           {
             return ServiceMonitor.defaultAlertCommand;
           }
-          if ((host.AlertUseEmail) && (host.AlertCommand != String.Empty))
+          if ((host.AlertUseCommand) && (host.AlertCommand != String.Empty))
           {
             return host.AlertCommand;
           }
@@ -99,7 +99,7 @@ public class Alert
                     {
                         return ServiceMonitor.defaultAlertCommandParameters;
                     }
-                    if ((host.AlertUseEmail) && (host.AlertCommandParameters != String.Empty))
+                    if ((host.AlertUseCommand) && (host.AlertCommandParameters != String.Empty))
                     {
                         return host.AlertCommandParameters;
                     }
@@ -237,7 +237,8 @@ public class ServiceAlert : Alert
     /// returns them.
     /// </summary>
     New,                // normally this means the service has just been installed
-    Deleted             // normally this means the service has been uninstalled
+    Deleted,            // normally this means the service has been uninstalled
+    Unknown             // the state is not known
   }                                                       // end enum
   #endregion
 

@@ -137,8 +137,8 @@ namespace DALNERIO
 			cryptKey.KeySize=64 ;
 			cryptKey.FeedbackSize=8 ;
 			cryptKey.BlockSize=64 ;
-			// Placeholder key material
-			cryptKey.Key=new byte[] {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00};
+			// Key material: neither a weak nor a semi-weak DES key
+			cryptKey.Key=new byte[] {0x3A, 0x91, 0x5C, 0xE7, 0x12, 0xB4, 0x6F, 0xD8};
 			cryptKey.IV=new byte[] {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00};
 			
 			// Create / open the registry area, then read the entries
@@ -784,6 +784,10 @@ namespace DALNERIO
 			this.toolStripContainer1.Text = "toolStripContainer1";
 			this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.menuStrip1);
 			this.toolStripContainer1.TopToolStripPanel.Controls.Add(this.toolStrip1);
+			// Mono sizes a tool strip panel for one row only, so the panel keeps the height of
+			// both rows, the menu and the toolbar
+			this.toolStripContainer1.TopToolStripPanel.AutoSize = false;
+			this.toolStripContainer1.TopToolStripPanel.Height = 49;
 			// 
 			// toolStrip1
 			// 
