@@ -166,7 +166,7 @@ namespace DALNERIO
 			// 
 			this.tabControlHost.Location = new System.Drawing.Point(8, 8);
 			this.tabControlHost.Name = "tabControlHost";
-			this.tabControlHost.Size = new System.Drawing.Size(384, 352);
+			this.tabControlHost.Size = new System.Drawing.Size(384, 260);
 			this.tabControlHost.TabIndex = 0;
 			this.tabControlHost.Controls.Add(this.tabPageGeneral);
 			this.tabControlHost.Controls.Add(this.tabPageAlerts);
@@ -232,7 +232,7 @@ namespace DALNERIO
 			// checkBoxAlertUseDefaults
 			// 
 			this.checkBoxAlertUseDefaults.AutoSize = true;
-			this.checkBoxAlertUseDefaults.Location = new System.Drawing.Point(6, 10);
+			this.checkBoxAlertUseDefaults.Location = new System.Drawing.Point(6, 8);
 			this.checkBoxAlertUseDefaults.Name = "checkBoxAlertUseDefaults";
 			this.checkBoxAlertUseDefaults.TabIndex = 0;
 			this.checkBoxAlertUseDefaults.Text = DALNERIO.Resources.ApplicationStrings.TxtDefaults;
@@ -240,14 +240,14 @@ namespace DALNERIO
 			// checkBoxAlertUseEmail
 			// 
 			this.checkBoxAlertUseEmail.AutoSize = true;
-			this.checkBoxAlertUseEmail.Location = new System.Drawing.Point(6, 38);
+			this.checkBoxAlertUseEmail.Location = new System.Drawing.Point(6, 32);
 			this.checkBoxAlertUseEmail.Name = "checkBoxAlertUseEmail";
 			this.checkBoxAlertUseEmail.TabIndex = 1;
 			this.checkBoxAlertUseEmail.Text = DALNERIO.Resources.ApplicationStrings.TxtEmail;
 			// 
 			// textBoxAlertEmailTo
 			// 
-			this.textBoxAlertEmailTo.Location = new System.Drawing.Point(110, 36);
+			this.textBoxAlertEmailTo.Location = new System.Drawing.Point(110, 30);
 			this.textBoxAlertEmailTo.Name = "textBoxAlertEmailTo";
 			this.textBoxAlertEmailTo.Size = new System.Drawing.Size(260, 20);
 			this.textBoxAlertEmailTo.TabIndex = 2;
@@ -255,14 +255,14 @@ namespace DALNERIO
 			// checkBoxAlertUseBalloon
 			// 
 			this.checkBoxAlertUseBalloon.AutoSize = true;
-			this.checkBoxAlertUseBalloon.Location = new System.Drawing.Point(6, 66);
+			this.checkBoxAlertUseBalloon.Location = new System.Drawing.Point(6, 56);
 			this.checkBoxAlertUseBalloon.Name = "checkBoxAlertUseBalloon";
 			this.checkBoxAlertUseBalloon.TabIndex = 3;
 			this.checkBoxAlertUseBalloon.Text = DALNERIO.Resources.ApplicationStrings.TxtUsePopUp;
 			// 
 			// numericUpDownAlertBalloonTimeOut
 			// 
-			this.numericUpDownAlertBalloonTimeOut.Location = new System.Drawing.Point(200, 64);
+			this.numericUpDownAlertBalloonTimeOut.Location = new System.Drawing.Point(200, 54);
 			this.numericUpDownAlertBalloonTimeOut.Name = "numericUpDownAlertBalloonTimeOut";
 			this.numericUpDownAlertBalloonTimeOut.Size = new System.Drawing.Size(60, 20);
 			this.numericUpDownAlertBalloonTimeOut.TabIndex = 4;
@@ -272,14 +272,14 @@ namespace DALNERIO
 			// labelBalloonSeconds
 			// 
 			this.labelBalloonSeconds.AutoSize = true;
-			this.labelBalloonSeconds.Location = new System.Drawing.Point(266, 66);
+			this.labelBalloonSeconds.Location = new System.Drawing.Point(266, 56);
 			this.labelBalloonSeconds.Name = "labelBalloonSeconds";
 			this.labelBalloonSeconds.Text = DALNERIO.Resources.ApplicationStrings.TxtSeconds;
 			// 
 			// checkBoxAlertUseCommand
 			// 
 			this.checkBoxAlertUseCommand.AutoSize = true;
-			this.checkBoxAlertUseCommand.Location = new System.Drawing.Point(6, 94);
+			this.checkBoxAlertUseCommand.Location = new System.Drawing.Point(6, 80);
 			this.checkBoxAlertUseCommand.Name = "checkBoxAlertUseCommand";
 			this.checkBoxAlertUseCommand.TabIndex = 5;
 			this.checkBoxAlertUseCommand.Text = DALNERIO.Resources.ApplicationStrings.TxtExecuteCommand;
@@ -287,13 +287,13 @@ namespace DALNERIO
 			// labelCommand
 			// 
 			this.labelCommand.AutoSize = true;
-			this.labelCommand.Location = new System.Drawing.Point(6, 122);
+			this.labelCommand.Location = new System.Drawing.Point(6, 104);
 			this.labelCommand.Name = "labelCommand";
 			this.labelCommand.Text = DALNERIO.Resources.ApplicationStrings.TxtCommand;
 			// 
 			// textBoxAlertCommand
 			// 
-			this.textBoxAlertCommand.Location = new System.Drawing.Point(110, 120);
+			this.textBoxAlertCommand.Location = new System.Drawing.Point(110, 102);
 			this.textBoxAlertCommand.Name = "textBoxAlertCommand";
 			this.textBoxAlertCommand.Size = new System.Drawing.Size(260, 20);
 			this.textBoxAlertCommand.TabIndex = 6;
@@ -301,22 +301,22 @@ namespace DALNERIO
 			// labelParameters
 			// 
 			this.labelParameters.AutoSize = true;
-			this.labelParameters.Location = new System.Drawing.Point(6, 148);
+			this.labelParameters.Location = new System.Drawing.Point(6, 128);
 			this.labelParameters.Name = "labelParameters";
 			this.labelParameters.Text = DALNERIO.Resources.ApplicationStrings.TxtParameters;
 			// 
 			// textBoxAlertCommandParameters
 			// 
-			this.textBoxAlertCommandParameters.Location = new System.Drawing.Point(110, 146);
+			this.textBoxAlertCommandParameters.Location = new System.Drawing.Point(110, 126);
 			this.textBoxAlertCommandParameters.Name = "textBoxAlertCommandParameters";
 			this.textBoxAlertCommandParameters.Size = new System.Drawing.Size(260, 20);
 			this.textBoxAlertCommandParameters.TabIndex = 7;
 			// 
 			// labelVariables
 			// 
-			this.labelVariables.Location = new System.Drawing.Point(6, 176);
+			this.labelVariables.Location = new System.Drawing.Point(6, 152);
 			this.labelVariables.Name = "labelVariables";
-			this.labelVariables.Size = new System.Drawing.Size(364, 90);
+			this.labelVariables.Size = new System.Drawing.Size(364, 80);
 			// 
 			// tabPageServices
 			// 
@@ -328,7 +328,7 @@ namespace DALNERIO
 			// 
 			this.checkedListBoxServices.Location = new System.Drawing.Point(6, 6);
 			this.checkedListBoxServices.Name = "checkedListBoxServices";
-			this.checkedListBoxServices.Size = new System.Drawing.Size(364, 304);
+			this.checkedListBoxServices.Size = new System.Drawing.Size(364, 222);
 			this.checkedListBoxServices.TabIndex = 0;
 			this.checkedListBoxServices.CheckOnClick = true;
 			this.checkedListBoxServices.Sorted = true;
@@ -343,13 +343,13 @@ namespace DALNERIO
 			// 
 			this.listBoxEvents.Location = new System.Drawing.Point(6, 6);
 			this.listBoxEvents.Name = "listBoxEvents";
-			this.listBoxEvents.Size = new System.Drawing.Size(364, 304);
+			this.listBoxEvents.Size = new System.Drawing.Size(364, 222);
 			this.listBoxEvents.TabIndex = 0;
 			this.listBoxEvents.HorizontalScrollbar = true;
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.Location = new System.Drawing.Point(236, 368);
+			this.buttonOK.Location = new System.Drawing.Point(236, 276);
 			this.buttonOK.Name = "buttonOK";
 			this.buttonOK.Size = new System.Drawing.Size(75, 23);
 			this.buttonOK.TabIndex = 1;
@@ -358,7 +358,7 @@ namespace DALNERIO
 			// 
 			// buttonCancel
 			// 
-			this.buttonCancel.Location = new System.Drawing.Point(317, 368);
+			this.buttonCancel.Location = new System.Drawing.Point(317, 276);
 			this.buttonCancel.Name = "buttonCancel";
 			this.buttonCancel.Size = new System.Drawing.Size(75, 23);
 			this.buttonCancel.TabIndex = 2;
@@ -371,7 +371,7 @@ namespace DALNERIO
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.CancelButton = this.buttonCancel;
-			this.ClientSize = new System.Drawing.Size(400, 400);
+			this.ClientSize = new System.Drawing.Size(400, 307);
 			this.Controls.Add(this.tabControlHost);
 			this.Controls.Add(this.buttonOK);
 			this.Controls.Add(this.buttonCancel);

@@ -154,7 +154,6 @@ namespace DALNERIO
 		private System.Windows.Forms.Label labelParameters;
 		private System.Windows.Forms.TextBox textBoxDefaultAlertCommandParameters;
 		private System.Windows.Forms.Label labelVariables;
-		private System.Windows.Forms.GroupBox groupBoxOtherAlerts;
 		private System.Windows.Forms.CheckBox checkBoxAlertOnICMPResume;
 		private System.Windows.Forms.TabPage tabPageEmail;
 		private System.Windows.Forms.GroupBox groupBoxEmail;
@@ -166,6 +165,7 @@ namespace DALNERIO
 		private System.Windows.Forms.Label labelEmailSubject;
 		private System.Windows.Forms.TextBox textBoxDefaultAlertEmailSubject;
 		private System.Windows.Forms.CheckBox checkBoxEmailMerge;
+		private System.Windows.Forms.TabPage tabPageEmailServer;
 		private System.Windows.Forms.GroupBox groupBoxEmailServer;
 		private System.Windows.Forms.Label labelSMTPServer;
 		private System.Windows.Forms.TextBox textBoxSMTPServer;
@@ -211,7 +211,6 @@ namespace DALNERIO
 			this.labelParameters = new System.Windows.Forms.Label();
 			this.textBoxDefaultAlertCommandParameters = new System.Windows.Forms.TextBox();
 			this.labelVariables = new System.Windows.Forms.Label();
-			this.groupBoxOtherAlerts = new System.Windows.Forms.GroupBox();
 			this.checkBoxAlertOnICMPResume = new System.Windows.Forms.CheckBox();
 			this.tabPageEmail = new System.Windows.Forms.TabPage();
 			this.groupBoxEmail = new System.Windows.Forms.GroupBox();
@@ -223,6 +222,7 @@ namespace DALNERIO
 			this.labelEmailSubject = new System.Windows.Forms.Label();
 			this.textBoxDefaultAlertEmailSubject = new System.Windows.Forms.TextBox();
 			this.checkBoxEmailMerge = new System.Windows.Forms.CheckBox();
+			this.tabPageEmailServer = new System.Windows.Forms.TabPage();
 			this.groupBoxEmailServer = new System.Windows.Forms.GroupBox();
 			this.labelSMTPServer = new System.Windows.Forms.Label();
 			this.textBoxSMTPServer = new System.Windows.Forms.TextBox();
@@ -247,9 +247,9 @@ namespace DALNERIO
 			this.groupBoxScheduledTests.SuspendLayout();
 			this.tabPageAlerts.SuspendLayout();
 			this.groupBoxDefaultAlerts.SuspendLayout();
-			this.groupBoxOtherAlerts.SuspendLayout();
 			this.tabPageEmail.SuspendLayout();
 			this.groupBoxEmail.SuspendLayout();
+			this.tabPageEmailServer.SuspendLayout();
 			this.groupBoxEmailServer.SuspendLayout();
 			this.tabPageExclusions.SuspendLayout();
 			this.SuspendLayout();
@@ -258,11 +258,12 @@ namespace DALNERIO
 			// 
 			this.tabControlOptions.Location = new System.Drawing.Point(8, 8);
 			this.tabControlOptions.Name = "tabControlOptions";
-			this.tabControlOptions.Size = new System.Drawing.Size(384, 352);
+			this.tabControlOptions.Size = new System.Drawing.Size(384, 260);
 			this.tabControlOptions.TabIndex = 0;
 			this.tabControlOptions.Controls.Add(this.tabPageGeneral);
 			this.tabControlOptions.Controls.Add(this.tabPageAlerts);
 			this.tabControlOptions.Controls.Add(this.tabPageEmail);
+			this.tabControlOptions.Controls.Add(this.tabPageEmailServer);
 			this.tabControlOptions.Controls.Add(this.tabPageExclusions);
 			// 
 			// tabPageGeneral
@@ -279,9 +280,10 @@ namespace DALNERIO
 			this.groupBoxGeneral.Controls.Add(this.checkBoxUseApplicationLog);
 			this.groupBoxGeneral.Controls.Add(this.labelMaxEvents);
 			this.groupBoxGeneral.Controls.Add(this.numericUpDownMaxEvents);
+			this.groupBoxGeneral.Controls.Add(this.checkBoxAlertOnICMPResume);
 			this.groupBoxGeneral.Location = new System.Drawing.Point(6, 6);
 			this.groupBoxGeneral.Name = "groupBoxGeneral";
-			this.groupBoxGeneral.Size = new System.Drawing.Size(364, 120);
+			this.groupBoxGeneral.Size = new System.Drawing.Size(364, 144);
 			this.groupBoxGeneral.Text = DALNERIO.Resources.ApplicationStrings.TxtGeneral;
 			// 
 			// checkBoxMinimizeOnClose
@@ -311,13 +313,13 @@ namespace DALNERIO
 			// labelMaxEvents
 			// 
 			this.labelMaxEvents.AutoSize = true;
-			this.labelMaxEvents.Location = new System.Drawing.Point(10, 94);
+			this.labelMaxEvents.Location = new System.Drawing.Point(10, 118);
 			this.labelMaxEvents.Name = "labelMaxEvents";
 			this.labelMaxEvents.Text = "Events kept for each host";
 			// 
 			// numericUpDownMaxEvents
 			// 
-			this.numericUpDownMaxEvents.Location = new System.Drawing.Point(200, 92);
+			this.numericUpDownMaxEvents.Location = new System.Drawing.Point(200, 116);
 			this.numericUpDownMaxEvents.Name = "numericUpDownMaxEvents";
 			this.numericUpDownMaxEvents.Size = new System.Drawing.Size(70, 20);
 			this.numericUpDownMaxEvents.TabIndex = 3;
@@ -330,7 +332,7 @@ namespace DALNERIO
 			this.groupBoxScheduledTests.Controls.Add(this.labelEvery);
 			this.groupBoxScheduledTests.Controls.Add(this.numericUpDownPollInterval);
 			this.groupBoxScheduledTests.Controls.Add(this.labelSeconds);
-			this.groupBoxScheduledTests.Location = new System.Drawing.Point(6, 132);
+			this.groupBoxScheduledTests.Location = new System.Drawing.Point(6, 156);
 			this.groupBoxScheduledTests.Name = "groupBoxScheduledTests";
 			this.groupBoxScheduledTests.Size = new System.Drawing.Size(364, 76);
 			this.groupBoxScheduledTests.Text = DALNERIO.Resources.ApplicationStrings.TxtScheduledTests;
@@ -369,9 +371,8 @@ namespace DALNERIO
 			// tabPageAlerts
 			// 
 			this.tabPageAlerts.Controls.Add(this.groupBoxDefaultAlerts);
-			this.tabPageAlerts.Controls.Add(this.groupBoxOtherAlerts);
 			this.tabPageAlerts.Name = "tabPageAlerts";
-			this.tabPageAlerts.Text = DALNERIO.Resources.ApplicationStrings.TxtAlertSettings;
+			this.tabPageAlerts.Text = "Alerts";
 			// 
 			// groupBoxDefaultAlerts
 			// 
@@ -386,7 +387,7 @@ namespace DALNERIO
 			this.groupBoxDefaultAlerts.Controls.Add(this.labelVariables);
 			this.groupBoxDefaultAlerts.Location = new System.Drawing.Point(6, 6);
 			this.groupBoxDefaultAlerts.Name = "groupBoxDefaultAlerts";
-			this.groupBoxDefaultAlerts.Size = new System.Drawing.Size(364, 216);
+			this.groupBoxDefaultAlerts.Size = new System.Drawing.Size(364, 212);
 			this.groupBoxDefaultAlerts.Text = DALNERIO.Resources.ApplicationStrings.TxtDefaultAlertSettings;
 			// 
 			// checkBoxAlertUseBalloon
@@ -453,28 +454,19 @@ namespace DALNERIO
 			// 
 			this.labelVariables.Location = new System.Drawing.Point(10, 126);
 			this.labelVariables.Name = "labelVariables";
-			this.labelVariables.Size = new System.Drawing.Size(344, 84);
-			// 
-			// groupBoxOtherAlerts
-			// 
-			this.groupBoxOtherAlerts.Controls.Add(this.checkBoxAlertOnICMPResume);
-			this.groupBoxOtherAlerts.Location = new System.Drawing.Point(6, 228);
-			this.groupBoxOtherAlerts.Name = "groupBoxOtherAlerts";
-			this.groupBoxOtherAlerts.Size = new System.Drawing.Size(364, 50);
-			this.groupBoxOtherAlerts.Text = DALNERIO.Resources.ApplicationStrings.TxtOtherAlertSettings;
+			this.labelVariables.Size = new System.Drawing.Size(344, 80);
 			// 
 			// checkBoxAlertOnICMPResume
 			// 
 			this.checkBoxAlertOnICMPResume.AutoSize = true;
-			this.checkBoxAlertOnICMPResume.Location = new System.Drawing.Point(10, 20);
+			this.checkBoxAlertOnICMPResume.Location = new System.Drawing.Point(10, 92);
 			this.checkBoxAlertOnICMPResume.Name = "checkBoxAlertOnICMPResume";
-			this.checkBoxAlertOnICMPResume.TabIndex = 0;
+			this.checkBoxAlertOnICMPResume.TabIndex = 4;
 			this.checkBoxAlertOnICMPResume.Text = "Alert when a host answers again";
 			// 
 			// tabPageEmail
 			// 
 			this.tabPageEmail.Controls.Add(this.groupBoxEmail);
-			this.tabPageEmail.Controls.Add(this.groupBoxEmailServer);
 			this.tabPageEmail.Name = "tabPageEmail";
 			this.tabPageEmail.Text = DALNERIO.Resources.ApplicationStrings.TxtEmail;
 			// 
@@ -551,6 +543,12 @@ namespace DALNERIO
 			this.checkBoxEmailMerge.TabIndex = 4;
 			this.checkBoxEmailMerge.Text = DALNERIO.Resources.ApplicationStrings.TxtMergeAllAlerts;
 			// 
+			// tabPageEmailServer
+			// 
+			this.tabPageEmailServer.Controls.Add(this.groupBoxEmailServer);
+			this.tabPageEmailServer.Name = "tabPageEmailServer";
+			this.tabPageEmailServer.Text = "Server";
+			// 
 			// groupBoxEmailServer
 			// 
 			this.groupBoxEmailServer.Controls.Add(this.labelSMTPServer);
@@ -562,9 +560,9 @@ namespace DALNERIO
 			this.groupBoxEmailServer.Controls.Add(this.textBoxSMTPUsername);
 			this.groupBoxEmailServer.Controls.Add(this.labelPassword);
 			this.groupBoxEmailServer.Controls.Add(this.textBoxSMTPPassword);
-			this.groupBoxEmailServer.Location = new System.Drawing.Point(6, 160);
+			this.groupBoxEmailServer.Location = new System.Drawing.Point(6, 6);
 			this.groupBoxEmailServer.Name = "groupBoxEmailServer";
-			this.groupBoxEmailServer.Size = new System.Drawing.Size(364, 160);
+			this.groupBoxEmailServer.Size = new System.Drawing.Size(364, 158);
 			this.groupBoxEmailServer.Text = DALNERIO.Resources.ApplicationStrings.TxtEmailServerSettings;
 			// 
 			// labelSMTPServer
@@ -655,19 +653,19 @@ namespace DALNERIO
 			// 
 			this.listBoxExclusions.Location = new System.Drawing.Point(6, 28);
 			this.listBoxExclusions.Name = "listBoxExclusions";
-			this.listBoxExclusions.Size = new System.Drawing.Size(364, 238);
+			this.listBoxExclusions.Size = new System.Drawing.Size(364, 160);
 			this.listBoxExclusions.TabIndex = 0;
 			// 
 			// textBoxExclusion
 			// 
-			this.textBoxExclusion.Location = new System.Drawing.Point(6, 276);
+			this.textBoxExclusion.Location = new System.Drawing.Point(6, 200);
 			this.textBoxExclusion.Name = "textBoxExclusion";
 			this.textBoxExclusion.Size = new System.Drawing.Size(208, 20);
 			this.textBoxExclusion.TabIndex = 1;
 			// 
 			// buttonAdd
 			// 
-			this.buttonAdd.Location = new System.Drawing.Point(220, 274);
+			this.buttonAdd.Location = new System.Drawing.Point(220, 198);
 			this.buttonAdd.Name = "buttonAdd";
 			this.buttonAdd.Size = new System.Drawing.Size(72, 23);
 			this.buttonAdd.TabIndex = 2;
@@ -676,7 +674,7 @@ namespace DALNERIO
 			// 
 			// buttonRemove
 			// 
-			this.buttonRemove.Location = new System.Drawing.Point(298, 274);
+			this.buttonRemove.Location = new System.Drawing.Point(298, 198);
 			this.buttonRemove.Name = "buttonRemove";
 			this.buttonRemove.Size = new System.Drawing.Size(72, 23);
 			this.buttonRemove.TabIndex = 3;
@@ -685,7 +683,7 @@ namespace DALNERIO
 			// 
 			// buttonOK
 			// 
-			this.buttonOK.Location = new System.Drawing.Point(236, 368);
+			this.buttonOK.Location = new System.Drawing.Point(236, 276);
 			this.buttonOK.Name = "buttonOK";
 			this.buttonOK.Size = new System.Drawing.Size(75, 23);
 			this.buttonOK.TabIndex = 1;
@@ -694,7 +692,7 @@ namespace DALNERIO
 			// 
 			// buttonCancel
 			// 
-			this.buttonCancel.Location = new System.Drawing.Point(317, 368);
+			this.buttonCancel.Location = new System.Drawing.Point(317, 276);
 			this.buttonCancel.Name = "buttonCancel";
 			this.buttonCancel.Size = new System.Drawing.Size(75, 23);
 			this.buttonCancel.TabIndex = 2;
@@ -707,7 +705,7 @@ namespace DALNERIO
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.CancelButton = this.buttonCancel;
-			this.ClientSize = new System.Drawing.Size(400, 400);
+			this.ClientSize = new System.Drawing.Size(400, 307);
 			this.Controls.Add(this.tabControlOptions);
 			this.Controls.Add(this.buttonOK);
 			this.Controls.Add(this.buttonCancel);
@@ -729,12 +727,12 @@ namespace DALNERIO
 			this.tabPageAlerts.PerformLayout();
 			this.groupBoxDefaultAlerts.ResumeLayout(false);
 			this.groupBoxDefaultAlerts.PerformLayout();
-			this.groupBoxOtherAlerts.ResumeLayout(false);
-			this.groupBoxOtherAlerts.PerformLayout();
 			this.tabPageEmail.ResumeLayout(false);
 			this.tabPageEmail.PerformLayout();
 			this.groupBoxEmail.ResumeLayout(false);
 			this.groupBoxEmail.PerformLayout();
+			this.tabPageEmailServer.ResumeLayout(false);
+			this.tabPageEmailServer.PerformLayout();
 			this.groupBoxEmailServer.ResumeLayout(false);
 			this.groupBoxEmailServer.PerformLayout();
 			this.tabPageExclusions.ResumeLayout(false);
