@@ -775,13 +775,13 @@ namespace DALNERIO
 						{
 							oldService.ServiceIsDeleted = true;
 							// if running state - stopped service alert
-							if (oldService.Status != ServiceAlert.ServiceState.Unknown && oldService.Status != ServiceAlert.ServiceState.New && oldService.Status != ServiceAlert.ServiceState.Deleted)
+							if (oldService.Status != ServiceAlert.ServiceState.Stopped && oldService.Status != ServiceAlert.ServiceState.Unknown && oldService.Status != ServiceAlert.ServiceState.New && oldService.Status != ServiceAlert.ServiceState.Deleted)
 							{
 								deletedServiceAlerts.Add(new ServiceAlert(hostName, oldService.DisplayName, ServiceAlert.ServiceState.Stopped));
-								AlertState = true;
 							}
 							// deleted service alert
 							deletedServiceAlerts.Add(new ServiceAlert(HostName, oldService.DisplayName, ServiceAlert.ServiceState.Deleted));
+							AlertState = true;
 						}
 					}
 				}

@@ -1,0 +1,242 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DALNERIO.Tests
+{
+	/// <summary>
+	/// Runs the real ServiceMonitor window on an STA thread of its own, as Program.Main does, over a
+	/// clean registry key, data file and folder of stand-in machines (tests/run gives the tests a
+	/// HOME of their own).
+	/// </summary>
+	public class AppHost : IDisposable
+	{
+		public static readonly string DataFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "dalnerio/ServiceMonitor/CurrentConfig.smc");
+		public static readonly string Machines = Path.Combine(Path.GetTempPath(), "servicemonitor-machines-" + Guid.NewGuid().ToString("N"));
+		public static readonly string EventLogFolder = Environment.GetEnvironmentVariable("MONO_EVENTLOG_TYPE").Substring("local:".Length);
+		public ServiceMonitor Window;
+		private Thread thread;
+
+		/// <summary>
+		/// Empties the registry key, the data file and the machines, and sets the settings that
+		/// keep a test away from the user's real world: no SMTP server, no scheduled tests
+		/// </summary>
+		public static RegistryKey Reset()
+		{
+			Registry.CurrentUser.DeleteSubKeyTree(ServiceMonitor.regPath, false);
+			if (File.Exists(DataFile)) File.Delete(DataFile);
+			if (Directory.Exists(Machines)) Directory.Delete(Machines, true);
+			Directory.CreateDirectory(Machines);
+			Environment.SetEnvironmentVariable("SERVICEMONITOR_MACHINES", Machines);
+			foreach (string entry in Directory.GetFiles(EventLogFolder, "*.log", SearchOption.AllDirectories)) File.Delete(entry);
+			RegistryKey key = Registry.CurrentUser.CreateSubKey(ServiceMonitor.regPath);
+			key.SetValue("SMTPServer", "127.0.0.1");
+			key.SetValue("SMTPPort", 1);
+			key.SetValue("EnableScheduledTests", false);
+			key.SetValue("AlertUseBalloon", false);
+			return key;
+		}
+
+		/// <summary>
+		/// Writes a machine's file for the stand-in service controller
+		/// </summary>
+		public static void Machine(string name, params string[] services)
+		{
+			File.WriteAllLines(Path.Combine(Machines, name), services);
+		}
+
+		/// <summary>
+		/// Writes the hosts into the data file, as the program keeps them
+		/// </summary>
+		public static void Save(params Host[] hosts)
+		{
+			Directory.CreateDirectory(Path.GetDirectoryName(DataFile));
+			using (FileStream file = File.Create(DataFile))
+			{
+				foreach (Host host in hosts) new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(file, host);
+			}
+		}
+
+		/// <summary>
+		/// All that the application event log holds
+		/// </summary>
+		public static string EventLog()
+		{
+			string text = "";
+			foreach (string entry in Directory.GetFiles(EventLogFolder, "*.log", SearchOption.AllDirectories)) text += File.ReadAllText(entry) + "\n";
+			return text;
+		}
+
+		/// <summary>
+		/// Makes a loopback address stop answering ping until the result is disposed
+		/// </summary>
+		public static IDisposable Silence(string address)
+		{
+			Iptables("-A INPUT -d " + address + " -p icmp -j DROP");
+			return new Silenced { Address = address };
+		}
+
+		private class Silenced : IDisposable
+		{
+			public string Address;
+			public void Dispose() { Iptables("-D INPUT -d " + Address + " -p icmp -j DROP"); }
+		}
+
+		private static void Iptables(string arguments)
+		{
+			Process iptables = Process.Start(new ProcessStartInfo("iptables", arguments) { UseShellExecute = false });
+			iptables.WaitForExit();
+			if (iptables.ExitCode != 0) throw new InvalidOperationException("iptables " + arguments + " failed");
+		}
+
+		public static AppHost Start()
+		{
+			// the statics as a fresh process has them
+			ServiceMonitor.serviceMonitorHosts.Clear();
+			ServiceMonitor.globalExclusions.Clear();
+			ServiceMonitor.demoRestriction = 64;
+			ServiceMonitor.demo = true;
+			AppHost app = new AppHost();
+			app.thread = new Thread(() => new ServiceMonitor());
+			app.thread.SetApartmentState(ApartmentState.STA);
+			app.thread.IsBackground = true;
+			app.thread.Start();
+			app.Window = WaitFor<ServiceMonitor>();
+			return app;
+		}
+
+		/// <summary>
+		/// Waits for a shown form of the type
+		/// </summary>
+		public static T WaitFor<T>() where T : Form
+		{
+			return (T)WaitFor(typeof(T).Name);
+		}
+
+		public static Form WaitFor(string typeName)
+		{
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (DateTime.Now < end)
+			{
+				Form[] forms = new Form[Application.OpenForms.Count];
+				((System.Collections.ICollection)Application.OpenForms).CopyTo(forms, 0);
+				foreach (Form form in forms)
+				{
+					if (form != null && form.GetType().Name == typeName && form.IsHandleCreated && form.Visible)
+						return form;
+				}
+				Thread.Sleep(100);
+			}
+			throw new TimeoutException("No " + typeName + " was shown");
+		}
+
+		public static void Until(Func<bool> condition)
+		{
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!condition())
+			{
+				if (DateTime.Now > end) throw new TimeoutException("The condition was not met in time");
+				Thread.Sleep(100);
+			}
+		}
+
+		/// <summary>
+		/// A private field of a form
+		/// </summary>
+		public static T Get<T>(object form, string field)
+		{
+			return (T)form.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(form);
+		}
+
+		public T Get<T>(string field)
+		{
+			return Get<T>(Window, field);
+		}
+
+		/// <summary>
+		/// Runs an action on the window's thread and waits for it
+		/// </summary>
+		public void Do(Action action)
+		{
+			Window.Invoke(action);
+		}
+
+		public T Do<T>(Func<T> func)
+		{
+			return (T)Window.Invoke(func);
+		}
+
+		/// <summary>
+		/// Clicks a menu item or button of a form without waiting, since it may open a modal dialog
+		/// </summary>
+		public static void Click(Form form, string item)
+		{
+			object control = Get<object>(form, item);
+			form.BeginInvoke(new Action(() =>
+			{
+				if (control is ToolStripItem) ((ToolStripItem)control).PerformClick();
+				else ((Button)control).PerformClick();
+			}));
+		}
+
+		public void Click(string item)
+		{
+			Click(Window, item);
+		}
+
+		/// <summary>
+		/// Answers a modal dialog by setting its result, which closes it
+		/// </summary>
+		public static void Answer(Form dialog, DialogResult result)
+		{
+			dialog.Invoke(new Action(() => dialog.DialogResult = result));
+		}
+
+		/// <summary>
+		/// Selects the hosts of the list by name
+		/// </summary>
+		public void Select(params string[] hosts)
+		{
+			Do(() =>
+			{
+				foreach (ListViewItem item in Get<ListView>("listViewMain").Items)
+					item.Selected = Array.IndexOf(hosts, item.Text) >= 0;
+			});
+		}
+
+		/// <summary>
+		/// The icon that the list shows for a host
+		/// </summary>
+		public int Icon(string host)
+		{
+			return Do(() => Get<ListView>("listViewMain").Items.Cast<ListViewItem>().First(item => item.Text == host).ImageIndex);
+		}
+
+		public string[] ListedHosts()
+		{
+			return Do(() =>
+			{
+				ListView list = Get<ListView>("listViewMain");
+				string[] names = new string[list.Items.Count];
+				for (int i = 0; i < names.Length; i++) names[i] = list.Items[i].Text;
+				return names;
+			});
+		}
+
+		public void Dispose()
+		{
+			if (thread.IsAlive)
+			{
+				Window.BeginInvoke(new Action(Application.Exit));
+				thread.Join(10000);
+			}
+		}
+	}
+}
