@@ -1617,6 +1617,10 @@ namespace DALNERIO
 						balloon=hostAlert.BalloonAlertText;
 					}
 				}
+				else if (alert is ServiceAlert)
+				{
+					balloon=((ServiceAlert)alert).BalloonAlertText;
+				}
 			}
 			// If there's more than 1 alert, display the mass balloon, otherwise display the specific balloon
 			ts_TrayIconShowBalloonTip(defaultAlertBalloonTimeOut,"ServiceMonitor Alert!",balloon,

@@ -12,7 +12,7 @@ namespace DALNERIO.Tests
 {
 	public class HostTests
 	{
-		static readonly string[] Services = { "Spooler | Print Spooler | Running", "W32Time | Windows Time | Running", "Themes | Themes | Stopped", "BITS | Background Intelligent Transfer Service | Running" };
+		public static readonly string[] Services = { "Spooler | Print Spooler | Running", "W32Time | Windows Time | Running", "Themes | Themes | Stopped", "BITS | Background Intelligent Transfer Service | Running" };
 
 		/// <summary>
 		/// A host whose first test has recorded the services of its machine
