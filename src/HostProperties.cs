@@ -266,7 +266,7 @@ namespace DALNERIO
 			this.numericUpDownAlertBalloonTimeOut.Name = "numericUpDownAlertBalloonTimeOut";
 			this.numericUpDownAlertBalloonTimeOut.Size = new System.Drawing.Size(60, 20);
 			this.numericUpDownAlertBalloonTimeOut.TabIndex = 4;
-			this.numericUpDownAlertBalloonTimeOut.Minimum = 1;
+			this.numericUpDownAlertBalloonTimeOut.Minimum = 0;
 			this.numericUpDownAlertBalloonTimeOut.Maximum = 600;
 			// 
 			// labelBalloonSeconds

@@ -404,7 +404,7 @@ namespace DALNERIO
 			this.numericUpDownBalloonTimeOut.Name = "numericUpDownBalloonTimeOut";
 			this.numericUpDownBalloonTimeOut.Size = new System.Drawing.Size(60, 20);
 			this.numericUpDownBalloonTimeOut.TabIndex = 1;
-			this.numericUpDownBalloonTimeOut.Minimum = 1;
+			this.numericUpDownBalloonTimeOut.Minimum = 0;
 			this.numericUpDownBalloonTimeOut.Maximum = 600;
 			// 
 			// labelBalloonSeconds
