@@ -1,7 +1,6 @@
 namespace DALNERIO
 {
 	using System;
-	using System.Diagnostics;
 	using System.Windows.Forms;
 
 	/// <summary>
@@ -16,19 +15,14 @@ namespace DALNERIO
 			labelProductName.Text = DALNERIO.Resources.ApplicationStrings.AppName;
 			labelVersion.Text = "Version " + DALNERIO.Resources.ApplicationStrings.AppMajorVersion + " (" + Application.ProductVersion + ")";
 			labelCopyright.Text = DALNERIO.Resources.ApplicationStrings.AppCopyright;
-			linkLabelHomePage.Text = DALNERIO.Resources.ApplicationStrings.AppHomePage;
-		}
-
-		private void linkLabelHomePage_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-		{
-			Process.Start(DALNERIO.Resources.ApplicationStrings.AppHomePage);
+			labelHomePage.Text = DALNERIO.Resources.ApplicationStrings.AppHomePage;
 		}
 
 		#region Windows Form Designer generated code
 		private System.Windows.Forms.Label labelProductName;
 		private System.Windows.Forms.Label labelVersion;
 		private System.Windows.Forms.Label labelCopyright;
-		private System.Windows.Forms.LinkLabel linkLabelHomePage;
+		private System.Windows.Forms.Label labelHomePage;
 		private System.Windows.Forms.Button buttonOK;
 
 		private void InitializeComponent()
@@ -36,7 +30,7 @@ namespace DALNERIO
 			this.labelProductName = new System.Windows.Forms.Label();
 			this.labelVersion = new System.Windows.Forms.Label();
 			this.labelCopyright = new System.Windows.Forms.Label();
-			this.linkLabelHomePage = new System.Windows.Forms.LinkLabel();
+			this.labelHomePage = new System.Windows.Forms.Label();
 			this.buttonOK = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
@@ -59,13 +53,11 @@ namespace DALNERIO
 			this.labelCopyright.Name = "labelCopyright";
 			this.labelCopyright.Size = new System.Drawing.Size(296, 18);
 			// 
-			// linkLabelHomePage
+			// labelHomePage
 			// 
-			this.linkLabelHomePage.Location = new System.Drawing.Point(12, 88);
-			this.linkLabelHomePage.Name = "linkLabelHomePage";
-			this.linkLabelHomePage.Size = new System.Drawing.Size(296, 18);
-			this.linkLabelHomePage.TabIndex = 1;
-			this.linkLabelHomePage.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelHomePage_LinkClicked);
+			this.labelHomePage.Location = new System.Drawing.Point(12, 88);
+			this.labelHomePage.Name = "labelHomePage";
+			this.labelHomePage.Size = new System.Drawing.Size(296, 18);
 			// 
 			// buttonOK
 			// 
@@ -86,7 +78,7 @@ namespace DALNERIO
 			this.Controls.Add(this.labelProductName);
 			this.Controls.Add(this.labelVersion);
 			this.Controls.Add(this.labelCopyright);
-			this.Controls.Add(this.linkLabelHomePage);
+			this.Controls.Add(this.labelHomePage);
 			this.Controls.Add(this.buttonOK);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;

@@ -2,7 +2,6 @@ namespace DALNERIO
 {
 	using System;
 	using System.Drawing;
-	using System.Diagnostics;
 	using System.Windows.Forms;
 
 	/// <summary>
@@ -22,8 +21,6 @@ namespace DALNERIO
 			ERRICON_QUESTION
 		}
 
-		private string helpAddress;
-
 		public ErrorDialog(string title, string message, errorDialogIcon icon) : this(title, message, "", icon)
 		{
 		}
@@ -31,11 +28,10 @@ namespace DALNERIO
 		public ErrorDialog(string title, string message, string helpAddress, errorDialogIcon icon)
 		{
 			InitializeComponent();
-			this.helpAddress = helpAddress;
 			this.Text = title;
 			labelMessage.Text = message;
-			linkLabelHelp.Text = helpAddress;
-			linkLabelHelp.Visible = (helpAddress != null && helpAddress != "");
+			labelHelp.Text = helpAddress;
+			labelHelp.Visible = (helpAddress != null && helpAddress != "");
 			pictureBoxIcon.Image = GetIcon(icon).ToBitmap();
 		}
 
@@ -60,22 +56,17 @@ namespace DALNERIO
 			}
 		}
 
-		private void linkLabelHelp_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
-		{
-			Process.Start(helpAddress);
-		}
-
 		#region Windows Form Designer generated code
 		private System.Windows.Forms.PictureBox pictureBoxIcon;
 		private System.Windows.Forms.Label labelMessage;
-		private System.Windows.Forms.LinkLabel linkLabelHelp;
+		private System.Windows.Forms.Label labelHelp;
 		private System.Windows.Forms.Button buttonOK;
 
 		private void InitializeComponent()
 		{
 			this.pictureBoxIcon = new System.Windows.Forms.PictureBox();
 			this.labelMessage = new System.Windows.Forms.Label();
-			this.linkLabelHelp = new System.Windows.Forms.LinkLabel();
+			this.labelHelp = new System.Windows.Forms.Label();
 			this.buttonOK = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
@@ -93,13 +84,11 @@ namespace DALNERIO
 			this.labelMessage.Size = new System.Drawing.Size(316, 96);
 			this.labelMessage.TabIndex = 1;
 			// 
-			// linkLabelHelp
+			// labelHelp
 			// 
-			this.linkLabelHelp.Location = new System.Drawing.Point(56, 112);
-			this.linkLabelHelp.Name = "linkLabelHelp";
-			this.linkLabelHelp.Size = new System.Drawing.Size(316, 16);
-			this.linkLabelHelp.TabIndex = 2;
-			this.linkLabelHelp.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelHelp_LinkClicked);
+			this.labelHelp.Location = new System.Drawing.Point(56, 112);
+			this.labelHelp.Name = "labelHelp";
+			this.labelHelp.Size = new System.Drawing.Size(316, 16);
 			// 
 			// buttonOK
 			// 
@@ -119,7 +108,7 @@ namespace DALNERIO
 			this.ClientSize = new System.Drawing.Size(384, 171);
 			this.Controls.Add(this.pictureBoxIcon);
 			this.Controls.Add(this.labelMessage);
-			this.Controls.Add(this.linkLabelHelp);
+			this.Controls.Add(this.labelHelp);
 			this.Controls.Add(this.buttonOK);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;

@@ -2050,7 +2050,15 @@ namespace DALNERIO
 
 		private void serviceMonitorHomepageToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Process.Start(ApplicationStrings.AppHomePage);
+			try
+			{
+				Process.Start(ApplicationStrings.AppHomePage);
+			}
+			catch (Win32Exception)
+			{
+				// Mono's shell execute does not hand an address on to the desktop's opener
+				Process.Start("xdg-open",ApplicationStrings.AppHomePage);
+			}
 		}
 
 		private void exitToolStripMenuItem_Click(object sender, EventArgs e)
@@ -2244,6 +2252,7 @@ namespace DALNERIO
 					}
 				}
 			}
+			WriteDataFile();
 			RefreshDisplay();
 			RefreshMenus();
 		}

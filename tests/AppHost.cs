@@ -96,6 +96,14 @@ namespace DALNERIO.Tests
 			if (iptables.ExitCode != 0) throw new InvalidOperationException("iptables " + arguments + " failed");
 		}
 
+		/// <summary>
+		/// A host as the data file keeps one that was added on this day
+		/// </summary>
+		public static Host Named(string name)
+		{
+			return new Host { HostName = name, LastChange = DateTime.Now.ToString(), LastCheck = DateTime.Now.ToString() };
+		}
+
 		public static AppHost Start()
 		{
 			// the statics as a fresh process has them
@@ -228,6 +236,11 @@ namespace DALNERIO.Tests
 				for (int i = 0; i < names.Length; i++) names[i] = list.Items[i].Text;
 				return names;
 			});
+		}
+
+		public bool Running
+		{
+			get { return thread.IsAlive; }
 		}
 
 		public void Dispose()

@@ -95,7 +95,7 @@ namespace DALNERIO.Tests
 			AppHost.Machine("127.0.0.6", "# a machine with no services");
 			using (var app = AppHost.Start())
 			{
-				ServiceMonitor.serviceMonitorHosts.Add(new Host { HostName = "localhost" });
+				ServiceMonitor.serviceMonitorHosts.Add(AppHost.Named("localhost"));
 				app.Click("toolStripButtonNew");
 				NewHostWizard wizard = AppHost.WaitFor<NewHostWizard>();
 				wizard.Invoke(new Action(() => AppHost.Get<TextBox>(wizard, "textBoxHost").Text = name));

@@ -60,7 +60,7 @@ namespace DALNERIO.Tests
 				using (ErrorDialog dialog = new ErrorDialog("Title", "Message", help, ErrorDialog.errorDialogIcon.Warn))
 				{
 					dialog.Show();
-					Assert.Equal(help != "", AppHost.Get<LinkLabel>(dialog, "linkLabelHelp").Visible);
+					Assert.Equal(help != "", AppHost.Get<Label>(dialog, "labelHelp").Visible);
 					Assert.Equal("Message", AppHost.Get<Label>(dialog, "labelMessage").Text);
 					dialog.Close();
 				}

@@ -13,7 +13,7 @@ namespace DALNERIO.Tests
 			key.SetValue("PollInterval", 77);
 			key.SetValue("DefaultAlertEmailTo", "ops@example.com");
 			key.SetValue("globalExclusions", new[] { "Themes" });
-			AppHost.Save(new Host { HostName = "saved-host" });
+			AppHost.Save(AppHost.Named("saved-host"));
 
 			using (var app = AppHost.Start())
 			{
@@ -24,6 +24,24 @@ namespace DALNERIO.Tests
 				Assert.Equal(new[] { "saved-host" }, app.ListedHosts());
 				Assert.True(app.Do(() => app.Get<ToolStripMenuItem>("registerToolStripMenuItem").Available));
 				Assert.Equal("Paused", app.Do(() => app.Get<StatusBarPanel>("statusBarPanelInterval").Text));
+			}
+		}
+
+		[Fact]
+		public void UnregisteredADataFileOfMoreThanFiveHostsIsRefusedAndTheListEmptied()
+		{
+			AppHost.Reset();
+			AppHost.Save(AppHost.Named("h1"), AppHost.Named("h2"), AppHost.Named("h3"), AppHost.Named("h4"), AppHost.Named("h5"), AppHost.Named("h6"));
+			AppHost app = null;
+			var start = new System.Threading.Thread(() => app = AppHost.Start());
+			start.Start();
+			ErrorDialog refusal = AppHost.WaitFor<ErrorDialog>();
+			Assert.Contains("more hosts than the unregistered version", AppHost.Get<Label>(refusal, "labelMessage").Text);
+			AppHost.Answer(refusal, DialogResult.OK);
+			start.Join();
+			using (app)
+			{
+				Assert.Empty(app.ListedHosts());
 			}
 		}
 	}
