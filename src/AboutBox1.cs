@@ -13,7 +13,7 @@ namespace DALNERIO
 			InitializeComponent();
 			this.Text = "About " + DALNERIO.Resources.ApplicationStrings.AppName;
 			labelProductName.Text = DALNERIO.Resources.ApplicationStrings.AppName;
-			labelVersion.Text = "Version " + DALNERIO.Resources.ApplicationStrings.AppMajorVersion + " (" + Application.ProductVersion + ")";
+			labelVersion.Text = "Version " + DALNERIO.Resources.ApplicationStrings.AppMajorVersion;
 			labelCopyright.Text = DALNERIO.Resources.ApplicationStrings.AppCopyright;
 			labelHomePage.Text = DALNERIO.Resources.ApplicationStrings.AppHomePage;
 		}
