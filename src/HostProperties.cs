@@ -47,12 +47,7 @@ namespace DALNERIO
 			checkBoxAlertUseCommand.Checked = hostDetails.AlertUseCommand;
 			textBoxAlertCommand.Text = hostDetails.AlertCommand;
 			textBoxAlertCommandParameters.Text = hostDetails.AlertCommandParameters;
-			labelVariables.Text = DALNERIO.Resources.ApplicationStrings.TxtVariablesForThe + Environment.NewLine +
-				DALNERIO.Resources.ApplicationStrings.TxtVarH + Environment.NewLine +
-				DALNERIO.Resources.ApplicationStrings.TxtVarS + Environment.NewLine +
-				DALNERIO.Resources.ApplicationStrings.TxtVarT + Environment.NewLine +
-				DALNERIO.Resources.ApplicationStrings.TxtVarD + Environment.NewLine +
-				DALNERIO.Resources.ApplicationStrings.TxtVarA;
+			labelVariables.Text = Options.CommandVariables;
 
 			// the services of the last check, as the new host wizard lists them: the global
 			// exclusions left out, and checked unless the host excludes them

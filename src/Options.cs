@@ -40,12 +40,23 @@ namespace DALNERIO
 			{
 				listBoxExclusions.Items.Add(exclusion);
 			}
-			labelVariables.Text = DALNERIO.Resources.ApplicationStrings.TxtVariablesForThe + Environment.NewLine +
-				DALNERIO.Resources.ApplicationStrings.TxtVarH + Environment.NewLine +
-				DALNERIO.Resources.ApplicationStrings.TxtVarS + Environment.NewLine +
-				DALNERIO.Resources.ApplicationStrings.TxtVarT + Environment.NewLine +
-				DALNERIO.Resources.ApplicationStrings.TxtVarD + Environment.NewLine +
-				DALNERIO.Resources.ApplicationStrings.TxtVarA;
+			labelVariables.Text = CommandVariables;
+		}
+
+		/// <summary>
+		/// Explains the variables that an alert command's parameters may hold
+		/// </summary>
+		public static string CommandVariables
+		{
+			get
+			{
+				return DALNERIO.Resources.ApplicationStrings.TxtVariablesForThe + Environment.NewLine +
+					DALNERIO.Resources.ApplicationStrings.TxtVarH + Environment.NewLine +
+					DALNERIO.Resources.ApplicationStrings.TxtVarS + Environment.NewLine +
+					DALNERIO.Resources.ApplicationStrings.TxtVarT + Environment.NewLine +
+					DALNERIO.Resources.ApplicationStrings.TxtVarD + Environment.NewLine +
+					DALNERIO.Resources.ApplicationStrings.TxtVarA;
+			}
 		}
 
 		/// <summary>

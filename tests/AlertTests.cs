@@ -72,8 +72,11 @@ namespace DALNERIO.Tests
 					string mail = Assert.Single(smtp.Mails());
 					Assert.Contains("To: ops@example.com", mail);
 					Assert.Contains("localhost 'Print Spooler' has stopped", mail);
+					// the host's own events come last
+					Host host = (Host)ServiceMonitor.serviceMonitorHosts[0];
+					AppHost.Until(() => host.Events.Count == 1);
+					Assert.Contains("'Print Spooler' has stopped", (string)host.Events[0]);
 					Assert.Contains("localhost : 'Print Spooler' has stopped", AppHost.EventLog());
-					Assert.Contains("'Print Spooler' has stopped", (string)Assert.Single(((Host)ServiceMonitor.serviceMonitorHosts[0]).Events));
 				}
 			}
 		}

@@ -23,6 +23,7 @@ namespace DALNERIO.Tests
 		public static readonly string EventLogFolder = Environment.GetEnvironmentVariable("MONO_EVENTLOG_TYPE").Substring("local:".Length);
 		public ServiceMonitor Window;
 		private Thread thread;
+		private Form[] earlier;
 
 		/// <summary>
 		/// Empties the registry key, the data file and the machines, and sets the settings that
@@ -79,21 +80,25 @@ namespace DALNERIO.Tests
 		/// </summary>
 		public static IDisposable Silence(string address)
 		{
-			Iptables("-A INPUT -d " + address + " -p icmp -j DROP");
-			return new Silenced { Address = address };
+			Silenced silenced = new Silenced { Rule = "INPUT -d " + address + " -p icmp -j DROP" };
+			// a rule left behind by a run that was stopped goes first
+			silenced.Dispose();
+			if (Iptables("-A " + silenced.Rule) != 0) throw new InvalidOperationException("iptables -A " + silenced.Rule + " failed");
+			return silenced;
 		}
 
 		private class Silenced : IDisposable
 		{
-			public string Address;
-			public void Dispose() { Iptables("-D INPUT -d " + Address + " -p icmp -j DROP"); }
+			public string Rule;
+			public void Dispose() { while (Iptables("-D " + Rule) == 0) { } }
 		}
 
-		private static void Iptables(string arguments)
+		private static int Iptables(string arguments)
 		{
-			Process iptables = Process.Start(new ProcessStartInfo("iptables", arguments) { UseShellExecute = false });
+			Process iptables = Process.Start(new ProcessStartInfo("iptables", arguments) { UseShellExecute = false, RedirectStandardError = true });
+			iptables.StandardError.ReadToEnd();
 			iptables.WaitForExit();
-			if (iptables.ExitCode != 0) throw new InvalidOperationException("iptables " + arguments + " failed");
+			return iptables.ExitCode;
 		}
 
 		/// <summary>
@@ -104,19 +109,28 @@ namespace DALNERIO.Tests
 			return new Host { HostName = name, LastChange = DateTime.Now.ToString(), LastCheck = DateTime.Now.ToString() };
 		}
 
-		public static AppHost Start()
+		/// <summary>
+		/// Starts the program as Program.Main does, with the statics as a fresh process has them
+		/// </summary>
+		public static AppHost Launch()
 		{
-			// the statics as a fresh process has them
 			ServiceMonitor.serviceMonitorHosts.Clear();
 			ServiceMonitor.globalExclusions.Clear();
 			ServiceMonitor.demoRestriction = 64;
 			ServiceMonitor.demo = true;
 			AppHost app = new AppHost();
+			app.earlier = Forms();
 			app.thread = new Thread(() => new ServiceMonitor());
 			app.thread.SetApartmentState(ApartmentState.STA);
 			app.thread.IsBackground = true;
 			app.thread.Start();
-			app.Window = WaitFor<ServiceMonitor>();
+			return app;
+		}
+
+		public static AppHost Start()
+		{
+			AppHost app = Launch();
+			Until(() => (app.Window = app.Own()) != null);
 			return app;
 		}
 
@@ -130,19 +144,33 @@ namespace DALNERIO.Tests
 
 		public static Form WaitFor(string typeName)
 		{
-			DateTime end = DateTime.Now.AddSeconds(20);
-			while (DateTime.Now < end)
-			{
-				Form[] forms = new Form[Application.OpenForms.Count];
-				((System.Collections.ICollection)Application.OpenForms).CopyTo(forms, 0);
-				foreach (Form form in forms)
-				{
-					if (form != null && form.GetType().Name == typeName && form.IsHandleCreated && form.Visible)
-						return form;
-				}
-				Thread.Sleep(100);
-			}
-			throw new TimeoutException("No " + typeName + " was shown");
+			Form form = null;
+			Until(() => (form = Find(typeName)) != null);
+			return form;
+		}
+
+		/// <summary>
+		/// A shown form of the type, or null
+		/// </summary>
+		public static Form Find(string typeName)
+		{
+			return Forms().FirstOrDefault(form => form != null && form.GetType().Name == typeName && form.IsHandleCreated && form.Visible);
+		}
+
+		static Form[] Forms()
+		{
+			Form[] forms = new Form[Application.OpenForms.Count];
+			((System.Collections.ICollection)Application.OpenForms).CopyTo(forms, 0);
+			return forms;
+		}
+
+		/// <summary>
+		/// The main window of this start, once shown: a window that an earlier start left open,
+		/// as when the program ended before its message loop ran, is not it
+		/// </summary>
+		ServiceMonitor Own()
+		{
+			return (ServiceMonitor)Forms().FirstOrDefault(form => form is ServiceMonitor && !earlier.Contains(form) && form.IsHandleCreated && form.Visible);
 		}
 
 		public static void Until(Func<bool> condition)
@@ -247,7 +275,9 @@ namespace DALNERIO.Tests
 		{
 			if (thread.IsAlive)
 			{
-				Window.BeginInvoke(new Action(Application.Exit));
+				Until(() => !thread.IsAlive || Own() != null);
+				Form window = Own();
+				if (window != null) window.BeginInvoke(new Action(Application.Exit));
 				thread.Join(10000);
 			}
 		}

@@ -128,8 +128,9 @@ namespace DALNERIO.Tests
 				Assert.Contains("Alert body", mail);
 				Assert.DoesNotContain("Cc:", mail);
 			}
-			// no server: nothing is thrown to the test thread that sends
-			SMTPMailer.SendEmail("monitor@example.com", "ops@example.com", "", "", "s", "b", "127.0.0.1", 1, false, "", "");
+			// no server: nothing is thrown to the test thread that sends, and the failure is logged
+			SMTPMailer.SendEmail("monitor@example.com", "nobody@example.com", "", "", "s", "b", "127.0.0.1", 1, false, "", "");
+			Assert.Contains("The alert e-mail to 'nobody@example.com' could not be sent", AppHost.EventLog());
 		}
 	}
 }

@@ -32,16 +32,13 @@ namespace DALNERIO.Tests
 		{
 			AppHost.Reset();
 			AppHost.Save(AppHost.Named("h1"), AppHost.Named("h2"), AppHost.Named("h3"), AppHost.Named("h4"), AppHost.Named("h5"), AppHost.Named("h6"));
-			AppHost app = null;
-			var start = new System.Threading.Thread(() => app = AppHost.Start());
-			start.Start();
-			ErrorDialog refusal = AppHost.WaitFor<ErrorDialog>();
-			Assert.Contains("more hosts than the unregistered version", AppHost.Get<Label>(refusal, "labelMessage").Text);
-			AppHost.Answer(refusal, DialogResult.OK);
-			start.Join();
-			using (app)
+			using (var app = AppHost.Launch())
 			{
-				Assert.Empty(app.ListedHosts());
+				ErrorDialog refusal = AppHost.WaitFor<ErrorDialog>();
+				Assert.Contains("more hosts than the unregistered version", AppHost.Get<Label>(refusal, "labelMessage").Text);
+				Assert.Empty(ServiceMonitor.serviceMonitorHosts);
+				AppHost.Answer(refusal, DialogResult.OK);
+				AppHost.Until(() => !refusal.Visible);
 			}
 		}
 	}
