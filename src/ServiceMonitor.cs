@@ -261,6 +261,8 @@ namespace DALNERIO
 			{
 				Application.Run(this);
 			}
+			// the tray icon leaves the tray before the X connection closes
+			trayIcon.Visible=false;
 		}
 		protected override void Dispose( bool disposing )
 		{
@@ -1004,7 +1006,8 @@ namespace DALNERIO
 		protected override void WndProc(ref Message m)
 		{
 			// Trap minimisation to the tray if minimizeOnClose is set
-			if (m.Msg==0x112 && (int)m.WParam == 0xF060 && minimizeOnClose)
+			// (Mono follows SC_CLOSE with WM_CLOSE, which is trapped too)
+			if ((m.Msg==0x112 && (int)m.WParam == 0xF060 || m.Msg==0x10) && minimizeOnClose)
 			{
 					this.WindowState=FormWindowState.Minimized;
 					this.Hide();

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -95,11 +96,49 @@ namespace DALNERIO.Tests
 
 		private static int Iptables(string arguments)
 		{
-			Process iptables = Process.Start(new ProcessStartInfo("iptables", arguments) { UseShellExecute = false, RedirectStandardError = true });
-			iptables.StandardError.ReadToEnd();
-			iptables.WaitForExit();
-			return iptables.ExitCode;
+			return Run("iptables", arguments, out _);
 		}
+
+		/// <summary>
+		/// Runs a command of the machine and waits for it
+		/// </summary>
+		public static int Run(string command, string arguments, out string output)
+		{
+			Process process = Process.Start(new ProcessStartInfo(command, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+			process.StandardError.ReadToEndAsync();
+			output = process.StandardOutput.ReadToEnd().Trim();
+			process.WaitForExit();
+			return process.ExitCode;
+		}
+
+		/// <summary>
+		/// Closes a window as a window manager's close button does, with a WM_DELETE_WINDOW client
+		/// message to it
+		/// </summary>
+		public static void WindowManagerClose(IntPtr window)
+		{
+			IntPtr display = XOpenDisplay(null);
+			ClientMessage message = new ClientMessage { Type = 33, Window = window, Format = 32,
+				MessageType = XInternAtom(display, "WM_PROTOCOLS", false), Protocol = XInternAtom(display, "WM_DELETE_WINDOW", false) };
+			XSendEvent(display, window, false, IntPtr.Zero, ref message);
+			XCloseDisplay(display);
+		}
+
+		[StructLayout(LayoutKind.Sequential, Size = 192)]
+		struct ClientMessage
+		{
+			public int Type;
+			public IntPtr Serial;
+			public int SendEvent;
+			public IntPtr Display, Window, MessageType;
+			public int Format;
+			public IntPtr Protocol, Time;
+		}
+
+		[DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(string name);
+		[DllImport("libX11.so.6")] static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+		[DllImport("libX11.so.6")] static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref ClientMessage message);
+		[DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
 
 		/// <summary>
 		/// A host as the data file keeps one that was added on this day
@@ -125,6 +164,32 @@ namespace DALNERIO.Tests
 			app.thread.IsBackground = true;
 			app.thread.Start();
 			return app;
+		}
+
+		/// <summary>
+		/// Starts the program in a process of its own, as the README starts it, and waits for its
+		/// window
+		/// </summary>
+		public static Process StartProcess(out string window)
+		{
+			string exe = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(new Uri(typeof(AppHost).Assembly.CodeBase).LocalPath), "../../../../src/bin/Debug/net48/ServiceMonitor.exe"));
+			string[] earlier = Windows();
+			Process program = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false, RedirectStandardError = true });
+			string found = null;
+			Until(() => program.HasExited || (found = Windows().Except(earlier).FirstOrDefault()) != null);
+			if (program.HasExited) throw new InvalidOperationException("The program ended at its start: " + program.StandardError.ReadToEnd());
+			window = found;
+			return program;
+		}
+
+		/// <summary>
+		/// The main windows shown on the display, of this process and of others
+		/// </summary>
+		public static string[] Windows()
+		{
+			string found;
+			Run("xdotool", "search --onlyvisible --name ^ServiceMonitor$", out found);
+			return found.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
 		}
 
 		public static AppHost Start()
@@ -277,7 +342,13 @@ namespace DALNERIO.Tests
 			{
 				Until(() => !thread.IsAlive || Own() != null);
 				Form window = Own();
-				if (window != null) window.BeginInvoke(new Action(Application.Exit));
+				if (window != null)
+				{
+					// a test of the hosts ends first: after its status it writes the data file and refreshes the window
+					Until(() => (string)window.Invoke(new Func<string>(() => Get<StatusBarPanel>(window, "statusBarPanelInterval").Text)) != "Testing");
+					Thread.Sleep(300);
+					window.BeginInvoke(new Action(Application.Exit));
+				}
 				thread.Join(10000);
 			}
 		}

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -178,15 +179,16 @@ namespace DALNERIO.Tests
 		}
 
 		[Fact]
-		public void HomepageOpensTheAddressOfTheProduct()
+		public void HomepageHandsTheAddressOfTheProductToTheBrowser()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "servicemonitor-browser-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
 			string opened = Path.Combine(folder, "opened");
-			File.WriteAllText(Path.Combine(folder, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
-			System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(folder, "xdg-open")).WaitForExit();
-			string path = Environment.GetEnvironmentVariable("PATH");
-			Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
+			string browser = Path.Combine(folder, "browser");
+			File.WriteAllText(browser, "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+			System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
+			// xdg-open, from xdg-utils, hands the address to the browser that BROWSER names
+			Environment.SetEnvironmentVariable("BROWSER", browser);
 			try
 			{
 				AppHost.Reset();
@@ -199,7 +201,7 @@ namespace DALNERIO.Tests
 			}
 			finally
 			{
-				Environment.SetEnvironmentVariable("PATH", path);
+				Environment.SetEnvironmentVariable("BROWSER", null);
 			}
 		}
 
@@ -209,9 +211,12 @@ namespace DALNERIO.Tests
 			AppHost.Reset().SetValue("MinimizeOnClose", true);
 			using (var app = AppHost.Start())
 			{
-				Action close = () => app.Do(() => typeof(ServiceMonitor).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance)
-					.Invoke(app.Window, new object[] { Message.Create(app.Window.Handle, 0x112, (IntPtr)0xF060, IntPtr.Zero) }));
 				Func<bool> shown = () => app.Do(() => app.Window.Visible && app.Window.WindowState == FormWindowState.Normal);
+				Action close = () =>
+				{
+					AppHost.WindowManagerClose(app.Window.Handle);
+					AppHost.Until(() => !app.Window.Visible);
+				};
 
 				close();
 				Assert.False(shown());
@@ -230,6 +235,47 @@ namespace DALNERIO.Tests
 				app.Click("exitToolStripMenuItem");
 				AppHost.Until(() => !app.Running);
 			}
+		}
+
+		[Fact]
+		public void ExitEndsTheProgramCleanlyWithItsIconInTheTrayAndItsWindowHiddenOrShown()
+		{
+			RegistryKey key = AppHost.Reset();
+			key.SetValue("MinimizeOnClose", true);
+			key.Flush();
+			string window, panel, tree;
+			System.Diagnostics.Process program = AppHost.StartProcess(out window);
+			try
+			{
+				AppHost.WindowManagerClose((IntPtr)long.Parse(window));
+				AppHost.Until(() => !AppHost.Windows().Contains(window));
+				Assert.False(program.HasExited);
+				// the tray's menu opens on its icon: the window in the trayer panel that the program's X
+				// connection made, as it made the main window (the X server gives each its own block of ids)
+				AppHost.Run("xdotool", "search --name ^panel$", out panel);
+				AppHost.Run("xwininfo", "-tree -id " + panel, out tree);
+				long icon = Regex.Matches(tree, "0x[0-9a-f]+").Cast<Match>().Select(id => Convert.ToInt64(id.Value, 16)).First(id => id >> 21 == long.Parse(window) >> 21);
+				AppHost.Run("xdotool", "mousemove --window " + icon + " 12 12 click 3 sleep 1 key Up Return", out _);
+				EndsCleanly(program);
+
+				program = AppHost.StartProcess(out window);
+				AppHost.Run("xdotool", "mousemove --window " + window + " 30 11 click 1 sleep 1 key Up Return", out _);
+				EndsCleanly(program);
+			}
+			finally
+			{
+				if (!program.HasExited) program.Kill();
+			}
+		}
+
+		static void EndsCleanly(System.Diagnostics.Process program)
+		{
+			bool ended = program.WaitForExit(20000);
+			if (!ended) program.Kill();
+			string errors = program.StandardError.ReadToEnd();
+			Assert.True(ended, "The program did not end");
+			Assert.DoesNotContain("Unhandled Exception", errors);
+			Assert.Equal(0, program.ExitCode);
 		}
 	}
 }
