@@ -253,8 +253,9 @@ namespace DALNERIO.Tests
 				// the tray's menu opens on its icon: the window in the trayer panel that the program's X
 				// connection made, as it made the main window (the X server gives each its own block of ids)
 				AppHost.Run("xdotool", "search --name ^panel$", out panel);
-				AppHost.Run("xwininfo", "-tree -id " + panel, out tree);
-				long icon = Regex.Matches(tree, "0x[0-9a-f]+").Cast<Match>().Select(id => Convert.ToInt64(id.Value, 16)).First(id => id >> 21 == long.Parse(window) >> 21);
+				long icon = 0;
+				AppHost.Until(() => AppHost.Run("xwininfo", "-tree -id " + panel, out tree) == 0 &&
+					(icon = Regex.Matches(tree, "0x[0-9a-f]+").Cast<Match>().Select(id => Convert.ToInt64(id.Value, 16)).FirstOrDefault(id => id >> 21 == long.Parse(window) >> 21)) != 0);
 				AppHost.Run("xdotool", "mousemove --window " + icon + " 12 12 click 3 sleep 1 key Up Return", out _);
 				EndsCleanly(program);
 
