@@ -117,7 +117,7 @@ namespace DALNERIO
 						newHost.HostName = hostName;
 						newHost.PerformTest(true);
 						newHost.LastChange = DateTime.Now.ToString();
-						ServiceMonitor.serviceMonitorHosts.Add(newHost);
+						lock (ServiceMonitor.serviceMonitorHosts) ServiceMonitor.serviceMonitorHosts.Add(newHost);
 					}
 				}
 				catch (Exception ex)

@@ -545,12 +545,12 @@ namespace DALNERIO
 			catch (SocketException ex)
 			{
 				Trace.WriteLine("Host.GetHostICMPState Exception : " + ex.Message);
-				throw;
+				return ServiceMonitor.HostStatus.Error;
 			}
 			catch (Exception ex)
 			{
 				Trace.WriteLine("Host.GetHostICMPState Exception : " + ex.Message);
-				throw;
+				return ServiceMonitor.HostStatus.Error;
 			}
 		}
 

@@ -42,13 +42,14 @@ namespace DALNERIO
 			// host answering the first two probes is never sent a third.
 			for (int i = 0; i < retryAttempts && repliesReceived < repliesRequiredForSuccess; i++)
 			{
+				Socket icmpSocket = null;
 				try
 				{
 					byte[] buffer = new byte[1024];
 					int bytesReceived;
 					// Raw ICMP sockets usually need administrator rights, so creation can throw
 					// here.
-					Socket icmpSocket = new Socket(AddressFamily.InterNetwork, SocketType.Raw, ProtocolType.Icmp);
+					icmpSocket = new Socket(AddressFamily.InterNetwork, SocketType.Raw, ProtocolType.Icmp);
 					IPEndPoint icmpIPEndpoint = new IPEndPoint(thisIPAddress, 0);
 					EndPoint icmpEndpoint = (EndPoint)icmpIPEndpoint;
 
@@ -81,8 +82,20 @@ namespace DALNERIO
 
 					try
 					{
-						buffer = new byte[1024];
-						bytesReceived = icmpSocket.ReceiveFrom(buffer, ref icmpEndpoint);
+						Icmp reply;
+						// Every ICMP datagram that reaches the machine is read here, the request
+						// itself too on loopback: only the target's echo reply counts, and the others
+						// are read past until the time for a reply is up
+						DateTime replyBy = DateTime.Now.AddMilliseconds(ResponseTimeOut);
+						do
+						{
+							if (DateTime.Now > replyBy) throw new SocketException((int)SocketError.TimedOut);
+							buffer = new byte[1024];
+							bytesReceived = icmpSocket.ReceiveFrom(buffer, ref icmpEndpoint);
+							//Create an ICMP packet from the byte array
+							reply = new Icmp(buffer, bytesReceived);
+						}
+						while (reply.type != (byte)Icmp.Type.EchoReply || !((IPEndPoint)icmpEndpoint).Address.Equals(thisIPAddress));
 					}
 					catch(SocketException)
 					{
@@ -93,15 +106,12 @@ namespace DALNERIO
 						continue;
 					}
 
-					//Create an ICMP packet from the byte array
-					new Icmp(buffer, bytesReceived);
-
 					icmpSocket.Close();
-					// Any datagram read counts as a reply; its type and sender are not checked.
 					repliesReceived++;
 				}
 				catch(Exception e)
 				{
+					if (icmpSocket != null) icmpSocket.Close();
 					throw new Exception(e.Message);
 				}
 			}

@@ -145,7 +145,7 @@ namespace DALNERIO
 			try
 			{
 				RegistryKey ServiceMonitorKey=Registry.CurrentUser ;
-				ServiceMonitorKey.CreateSubKey(regPath);
+				ServiceMonitorKey.CreateSubKey(regPath).Close();
 				ServiceMonitorKey.Close();
 				ServiceMonitorKey=Registry.CurrentUser.OpenSubKey(regPath);
 				alertUseBalloon=Convert.ToBoolean(ServiceMonitorKey.GetValue("AlertUseBalloon",true));
@@ -1231,13 +1231,17 @@ namespace DALNERIO
 			{
 				string appPath=Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData)+"\\dalnerio\\ServiceMonitor\\" ;
 				if (!Directory.Exists(appPath)) Directory.CreateDirectory(appPath);
-				Stream DataFile=new FileStream(appPath+"CurrentConfig.smc",FileMode.Create);
-				var hostFormatter=new BinaryFormatter();
-				foreach (Host h in serviceMonitorHosts)
+				// the test thread writes it too
+				lock (serviceMonitorHosts)
 				{
-					hostFormatter.Serialize(DataFile,h) ;
+					Stream DataFile=new FileStream(appPath+"CurrentConfig.smc",FileMode.Create);
+					var hostFormatter=new BinaryFormatter();
+					foreach (Host h in serviceMonitorHosts)
+					{
+						hostFormatter.Serialize(DataFile,h) ;
+					}
+					DataFile.Close();
 				}
-				DataFile.Close();
 			}
 			catch (Exception e)
 			{
@@ -1251,10 +1255,11 @@ namespace DALNERIO
 
 		private void ReadDataFile()
 		{
+			Stream DataFile=null;
 			try
 			{
 				string appPath=Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData)+"\\dalnerio\\ServiceMonitor\\" ;
-				Stream DataFile=new FileStream(appPath+"CurrentConfig.smc",FileMode.Open);
+				DataFile=new FileStream(appPath+"CurrentConfig.smc",FileMode.Open);
 				var hostFormatter=new BinaryFormatter();
 				while (DataFile.Position!=DataFile.Length)
 				{
@@ -1264,6 +1269,7 @@ namespace DALNERIO
 			}
 			catch (Exception e)
 			{
+				if (DataFile!=null) DataFile.Close();
 				// An error occurred reading the file - catch it, then log it as the file might
 				// not exist which is a perfectly good reason to get an error, for example if this is the
 				// first time ServiceMonitor has been used.  We can't log it to the alerts window as it
@@ -1340,40 +1346,45 @@ namespace DALNERIO
 			// Update the status
 			ts_UpdateStatusBar("Testing");
 			// Cycle through the hostsForTesting list, then find it in the serviceMonitorHosts list/object
-			foreach (string s in hostsForTesting)
+			// The list stays locked until the alerts are out, so that no host is added or removed
+			// while it is read here, and a second test waits for this one
+			lock (serviceMonitorHosts)
 			{
-				foreach (Host h in serviceMonitorHosts)
+				foreach (string s in hostsForTesting)
 				{
-					// Suspended hosts are not tested
-					if (h.HostName==s && !h.Suspended)
+					foreach (Host h in serviceMonitorHosts)
 					{
-						// Attempt the test
-						foreach (Alert a in h.PerformTest(false))
+						// Suspended hosts are not tested
+						if (h.HostName==s && !h.Suspended)
 						{
-							alerts.Add(a);
+							// Attempt the test
+							foreach (Alert a in h.PerformTest(false))
+							{
+								alerts.Add(a);
+							}
 						}
 					}
 				}
-			}
 
-			// If alerts were found, then email them, display the balloon, log to the application
-			// event log, and then update the host tables to indicate alerts were there
-			if (alerts.Count>0 )
-			{
-				// If host merge is set then send email alerts per host
-				if (emailMerge)
+				// If alerts were found, then email them, display the balloon, log to the application
+				// event log, and then update the host tables to indicate alerts were there
+				if (alerts.Count>0 )
 				{
-					SendHostEmailAlerts(alerts);
+					// If host merge is set then send email alerts per host
+					if (emailMerge)
+					{
+						SendHostEmailAlerts(alerts);
+					}
+					// else use the serviceMonitor style
+					else
+					{
+						SendServiceEmailAlerts(alerts);
+					}
+					RunAlertCommands(alerts);
+					if (alertUseBalloon) DisplayBalloonAlert(alerts);
+					if (useApplicationLog) WriteApplicationLogAlerts(alerts);
+					WriteHostEvents(alerts);
 				}
-				// else use the serviceMonitor style
-				else
-				{
-					SendServiceEmailAlerts(alerts);
-				}
-				RunAlertCommands(alerts);
-				if (alertUseBalloon) DisplayBalloonAlert(alerts);
-				if (useApplicationLog) WriteApplicationLogAlerts(alerts);
-				WriteHostEvents(alerts);
 			}
 			// Restore the timer state
 			ts_TimerState(timerState);
@@ -1488,7 +1499,7 @@ namespace DALNERIO
 									}
 								}//foreach a
 								SMTPMailer.SendEmail(defaultAlertEmailFrom,sendTo,string.Empty,string.Empty,
-									"ServiceMonitor Alert",emailBody,SMTPServer,SMTPPort,SMTPAuth,SMTPUsername,SMTPPassword);
+									defaultAlertEmailSubject,emailBody,SMTPServer,SMTPPort,SMTPAuth,SMTPUsername,SMTPPassword);
 							}// If !hostDown
 						}//if count
 					}//if nodefaults
@@ -1530,7 +1541,7 @@ namespace DALNERIO
 					if (hostDown)
 					{
 						SMTPMailer.SendEmail(defaultAlertEmailFrom,sendTo,string.Empty,string.Empty,
-							"ServiceMonitor Alert",emailBody,SMTPServer,SMTPPort,SMTPAuth,SMTPUsername,SMTPPassword);
+							defaultAlertEmailSubject,emailBody,SMTPServer,SMTPPort,SMTPAuth,SMTPUsername,SMTPPassword);
 					}
 				}
 			}//foreach
@@ -1704,7 +1715,8 @@ namespace DALNERIO
 			if (this.InvokeRequired)
 			{
 				cb_TrayIconShowBalloonTip d=new cb_TrayIconShowBalloonTip(ts_TrayIconShowBalloonTip);
-				this.Invoke(d,new object[]{timeOut,title,message,icon});
+				// not waited for: the test that shows the balloon holds the host list
+				this.BeginInvoke(d,new object[]{timeOut,title,message,icon});
 			}
 			else
 			{
@@ -1886,7 +1898,7 @@ namespace DALNERIO
 						{
 							if (h.HostName==lvi.SubItems[0].Text)
 							{
-								serviceMonitorHosts.Remove(h);
+								lock (serviceMonitorHosts) serviceMonitorHosts.Remove(h);
 								// If the last host was just deleted, then check the scheduled tests
 								// and if they're on turn them off first
 								if (serviceMonitorHosts.Count==0)
@@ -1960,7 +1972,7 @@ namespace DALNERIO
 				// host name = "", so that if it's "" we know it was cancelled
 				if (newHost.HostName!="")
 				{
-					serviceMonitorHosts.Add(newHost);
+					lock (serviceMonitorHosts) serviceMonitorHosts.Add(newHost);
 					RefreshDisplay();
 				}
 				WriteDataFile();
@@ -2010,7 +2022,7 @@ namespace DALNERIO
 						if (foundHost)
 						{
 							foundHost=false;
-							serviceMonitorHosts.Remove(h);
+							lock (serviceMonitorHosts) serviceMonitorHosts.Remove(h);
 						}
 					}
 				}
@@ -2021,7 +2033,7 @@ namespace DALNERIO
 			// Give it back to the list
 			if (noHost)
 			{
-				serviceMonitorHosts.Add(hostDetails);
+				lock (serviceMonitorHosts) serviceMonitorHosts.Add(hostDetails);
 				RefreshDisplay();	
 				WriteDataFile() ;
 			}

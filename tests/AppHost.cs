@@ -77,11 +77,12 @@ namespace DALNERIO.Tests
 		}
 
 		/// <summary>
-		/// Makes a loopback address stop answering ping until the result is disposed
+		/// Makes a loopback address stop answering ping until the result is disposed; in the
+		/// OUTPUT chain the ping cannot even be sent
 		/// </summary>
-		public static IDisposable Silence(string address)
+		public static IDisposable Silence(string address, string chain = "INPUT")
 		{
-			Silenced silenced = new Silenced { Rule = "INPUT -d " + address + " -p icmp -j DROP" };
+			Silenced silenced = new Silenced { Rule = chain + " -d " + address + " -p icmp -j DROP" };
 			// a rule left behind by a run that was stopped goes first
 			silenced.Dispose();
 			if (Iptables("-A " + silenced.Rule) != 0) throw new InvalidOperationException("iptables -A " + silenced.Rule + " failed");

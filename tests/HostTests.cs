@@ -202,19 +202,31 @@ namespace DALNERIO.Tests
 			AppHost.Reset();
 			AppHost.Machine("127.0.0.4", Services);
 			Host host = Baseline("127.0.0.4");
-			for (int outage = 0; outage < 2; outage++)
+			// other ICMP traffic reaches the machine all the while: loopback's answers to UDP sent to a closed port
+			bool done = false;
+			Thread traffic = new Thread(() => { using (var udp = new System.Net.Sockets.UdpClient()) while (!done) { udp.Send(new byte[1], 1, "127.0.0.1", 9); Thread.Sleep(10); } });
+			traffic.Start();
+			try
 			{
-				using (AppHost.Silence("127.0.0.4"))
+				for (int outage = 0; outage < 2; outage++)
 				{
-					Assert.Equal("HostNotResponding 127.0.0.4 is not responding", Texts(host.PerformTest(false)));
-					string lastChange = host.LastChange;
-					Thread.Sleep(1000);
-					Assert.Equal("HostDown 127.0.0.4 is not responding", Texts(host.PerformTest(false)));
-					Assert.Equal(lastChange, host.LastChange);
-					Assert.True(host.Unreachable);
+					using (AppHost.Silence("127.0.0.4"))
+					{
+						Assert.Equal("HostNotResponding 127.0.0.4 is not responding", Texts(host.PerformTest(false)));
+						string lastChange = host.LastChange;
+						Thread.Sleep(1000);
+						Assert.Equal("HostDown 127.0.0.4 is not responding", Texts(host.PerformTest(false)));
+						Assert.Equal(lastChange, host.LastChange);
+						Assert.True(host.Unreachable);
+					}
+					Assert.Equal("", Texts(host.PerformTest(false)));
+					Assert.False(host.Unreachable);
 				}
-				Assert.Equal("", Texts(host.PerformTest(false)));
-				Assert.False(host.Unreachable);
+			}
+			finally
+			{
+				done = true;
+				traffic.Join();
 			}
 		}
 
@@ -226,6 +238,10 @@ namespace DALNERIO.Tests
 			Host host = new Host { HostName = "127.0.0.5" };
 			Assert.Equal("OtherError 127.0.0.5 did not give a valid response", Texts(host.PerformTest(false)));
 			Assert.Contains("An exception occurred when testing the host '127.0.0.5", AppHost.EventLog());
+			using (AppHost.Silence("127.0.0.6", "OUTPUT"))
+			{
+				Assert.Equal("HostNotResponding 127.0.0.6 is not responding", Texts(new Host { HostName = "127.0.0.6" }.PerformTest(false)));
+			}
 		}
 	}
 }

@@ -89,6 +89,20 @@ namespace DALNERIO.Tests
 			{
 				Assert.Equal(new[] { "c" }, app.ListedHosts());
 			}
+			// a delete while a test of the hosts runs: the test goes on to every other host, and the host goes
+			AppHost.Save(Enumerable.Range(16, 5).Select(i => AppHost.Named("127.0.0." + i)).ToArray());
+			using (AppHost.Silence("127.0.0.16/29"))
+			using (var app = AppHost.Start())
+			{
+				app.Click("menuActionTestAll");
+				AppHost.Until(() => Status(app) == "Testing");
+				app.Select("127.0.0.20");
+				app.Click("toolStripButtonDelete");
+				AppHost.Answer(AppHost.WaitFor("MessageBoxForm"), DialogResult.Yes);
+				AppHost.Until(() => app.ListedHosts().Length == 4);
+				AppHost.Until(() => ServiceMonitor.serviceMonitorHosts.Cast<Host>().All(host => host.AlertState));
+				Assert.DoesNotContain("127.0.0.20", app.ListedHosts());
+			}
 		}
 
 		[Fact]
