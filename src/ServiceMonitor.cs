@@ -75,7 +75,7 @@ namespace DALNERIO
 		private ToolStripMenuItem menuFileNew;
 
 		private ToolStripMenuItem menuFileExit;
-		private ToolStripMenuItem viiewToolStripMenuItem;
+		private ToolStripMenuItem toolsToolStripMenuItem;
 		private ToolStripMenuItem actionToolStripMenuItem;
 		private ToolStripMenuItem menuActionTest;
 		private ToolStripMenuItem menuActionProperties;
@@ -322,7 +322,7 @@ namespace DALNERIO
 			this.menuActionDelete = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripSeparator();
 			this.pauseScheduledTestsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.viiewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.toolsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuActionOptions = new System.Windows.Forms.ToolStripMenuItem();
 			this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.serviceMonitorHomepageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -571,7 +571,7 @@ namespace DALNERIO
 			this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
             this.actionToolStripMenuItem,
-            this.viiewToolStripMenuItem,
+            this.toolsToolStripMenuItem,
             this.helpToolStripMenuItem});
 			this.menuStrip1.Location = new System.Drawing.Point(0, 0);
 			this.menuStrip1.Name = "menuStrip1";
@@ -711,13 +711,13 @@ namespace DALNERIO
 			this.pauseScheduledTestsToolStripMenuItem.Text = "Automatic Testing";
 			this.pauseScheduledTestsToolStripMenuItem.Click += new System.EventHandler(this.pauseScheduledTestsToolStripMenuItem_Click);
 			// 
-			// viiewToolStripMenuItem
+			// toolsToolStripMenuItem
 			// 
-			this.viiewToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.toolsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuActionOptions});
-			this.viiewToolStripMenuItem.Name = "viiewToolStripMenuItem";
-			this.viiewToolStripMenuItem.Size = new System.Drawing.Size(44, 20);
-			this.viiewToolStripMenuItem.Text = "Tools";
+			this.toolsToolStripMenuItem.Name = "toolsToolStripMenuItem";
+			this.toolsToolStripMenuItem.Size = new System.Drawing.Size(44, 20);
+			this.toolsToolStripMenuItem.Text = "Tools";
 			// 
 			// menuActionOptions
 			// 
