@@ -603,22 +603,22 @@ namespace DALNERIO
 			{
 					ArrayList	hostAlerts = new ArrayList();
 				// check for change in running service state
-					ArrayList	thisAlerts1 = GetChangedStateServices();
-					foreach (Alert alert in thisAlerts1)
+					ArrayList	changedStateAlerts = GetChangedStateServices();
+					foreach (Alert alert in changedStateAlerts)
 					{
 						hostAlerts.Add(alert);
 					}
 
 					// check for new running service
-					ArrayList	thisAlerts2 = GetNewServices();
-					foreach (Alert alert in thisAlerts2)
+					ArrayList	newServiceAlerts = GetNewServices();
+					foreach (Alert alert in newServiceAlerts)
 					{
 						hostAlerts.Add(alert);
 					}
 
 					// check for deleted service
-					ArrayList	thisAlerts3 = GetDeletedServices();
-					foreach (Alert alert in thisAlerts3)
+					ArrayList	deletedServiceAlerts = GetDeletedServices();
+					foreach (Alert alert in deletedServiceAlerts)
 					{
 						hostAlerts.Add(alert);
 					}
