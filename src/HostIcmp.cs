@@ -51,14 +51,14 @@ namespace DALNERIO
 					// here.
 					icmpSocket = new Socket(AddressFamily.InterNetwork, SocketType.Raw, ProtocolType.Icmp);
 					IPEndPoint icmpIPEndpoint = new IPEndPoint(thisIPAddress, 0);
-					EndPoint icmpEndpoint = (EndPoint)icmpIPEndpoint;
+					EndPoint icmpEndpoint = icmpIPEndpoint;
 
 					int icmpPacketSize = 0;
 					Icmp icmpPacket = new Icmp();
 
 					icmpPacket.type = (byte)Icmp.Type.EchoRequest;
-					icmpPacket.code = (byte)0;
-					icmpPacket.checksum = (ushort)0;
+					icmpPacket.code = 0;
+					icmpPacket.checksum = 0;
 
 					Buffer.BlockCopy(BitConverter.GetBytes((short)1), 0, icmpPacket.message, 0, 2);
 					Buffer.BlockCopy(BitConverter.GetBytes((short)1), 0, icmpPacket.message, 2, 2);
@@ -71,8 +71,7 @@ namespace DALNERIO
 					// plus 4 header bytes gives 19 sent.
 					icmpPacketSize = icmpPacket.messageSize + 4;
 
-					UInt16 chcksum = icmpPacket.GetChecksum();
-					icmpPacket.checksum = chcksum;
+					icmpPacket.checksum = icmpPacket.GetChecksum();
 
 					// The receive timeout is in milliseconds, so the default of 100 waits a tenth
 					// of a second per probe.
