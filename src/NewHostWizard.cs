@@ -168,10 +168,10 @@ namespace DALNERIO
 						{
 							bool add = true;
 							// check if the service is in the global exclusions
-							foreach (string serviceExclusions in ServiceMonitor.globalExclusions)
+							foreach (string serviceExclusion in ServiceMonitor.globalExclusions)
 							{
 								// Exclusions match on display name, ignoring case.
-								if (serviceExclusions.ToLower() == serv.DisplayName.ToLower())
+								if (serviceExclusion.ToLower() == serv.DisplayName.ToLower())
 									add = false;
 							}
 							
