@@ -1290,15 +1290,12 @@ namespace DALNERIO
 
 		public static Exclusion IsServiceExcluded(string sn,string hn)
 		{
-			var ret=new Exclusion() ;
-
 			// Cycle through to the point we find the server, then find out the exclusion type
 			foreach (Host h in serviceMonitorHosts)
 			{
 				if (h.HostName==hn)
 				{
-					ret=h.Exclusion(sn);
-					return ret;
+					return h.Exclusion(sn);
 				}
 			}
 
@@ -2116,7 +2113,7 @@ namespace DALNERIO
 			// And update the registry
 			try
 			{
-				var regKey=Registry.CurrentUser.OpenSubKey("Software\\dalnerio\\ServiceMonitor",true);
+				var regKey=Registry.CurrentUser.OpenSubKey(regPath,true);
 				regKey.SetValue("EnableScheduledTests",enableScheduledTests);
 				regKey.Close();
 			}
@@ -2242,8 +2239,8 @@ namespace DALNERIO
 			}
 			else
 			{
-				var adIPort=new ADImport();
-				adIPort.ShowDialog();
+				var adImport=new ADImport();
+				adImport.ShowDialog();
 				WriteDataFile();
 				RefreshDisplay();
 			}
