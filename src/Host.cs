@@ -542,11 +542,6 @@ namespace DALNERIO
 					return ServiceMonitor.HostStatus.NoAlert;
 				}
 			}
-			catch (SocketException ex)
-			{
-				Trace.WriteLine("Host.GetHostICMPState Exception : " + ex.Message);
-				return ServiceMonitor.HostStatus.Error;
-			}
 			catch (Exception ex)
 			{
 				Trace.WriteLine("Host.GetHostICMPState Exception : " + ex.Message);
