@@ -86,10 +86,10 @@ namespace DALNERIO
 						// itself too on loopback: only the target's echo reply counts, and the others
 						// are read past until the time for a reply is up
 						DateTime replyBy = DateTime.Now.AddMilliseconds(ResponseTimeOut);
+						buffer = new byte[1024];
 						do
 						{
 							if (DateTime.Now > replyBy) throw new SocketException((int)SocketError.TimedOut);
-							buffer = new byte[1024];
 							bytesReceived = icmpSocket.ReceiveFrom(buffer, ref icmpEndpoint);
 							//Create an ICMP packet from the byte array
 							reply = new Icmp(buffer, bytesReceived);
